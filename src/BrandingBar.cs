@@ -77,10 +77,9 @@ public class BrandingBar : MonoBehaviour{
 	private GUISkin customSkin;
 	private Texture miniLogo;
 	/// <summary>
-	/// This is worked out at construction from the screen height at that moment, so it does not
-	/// follow a later resize.
+	/// Worked out from the screen height each time it is read, so it follows the first bar's resize.
 	/// </summary>
-	private Rect miniLogoRect = new Rect(5, Screen.height-45, 64, 45);
+	private Rect miniLogoRect { get { return new Rect(5, Screen.height-45, 64, 45); } }
 	private int column = 0;
 	private int counter = 0;
 

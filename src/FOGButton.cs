@@ -17,8 +17,8 @@ public class FOGButton : FOGControl {
 	protected override void Keyboard(){
 		if(key == KeyCode.None) return; // Exit if there is no key binded.
 
-		// With continuousPress, holding the key rewrites ButtonDown every frame, and releasing it
-		// never writes ButtonUp here.
+		// With continuousPress, holding the key rewrites ButtonDown every frame; releasing it
+		// writes ButtonUp in both modes.
 		if(continuousPress){
 			if(Input.GetKey(key))
 				ButtonStates[this.gameObject] = FOGControl.ButtonEvent.ButtonDown;
@@ -26,10 +26,10 @@ public class FOGButton : FOGControl {
 		}else {
 			if(Input.GetKeyDown(key))
 				ButtonStates[this.gameObject] = FOGControl.ButtonEvent.ButtonDown;
-		
-			if(Input.GetKeyUp(key))
-				ButtonStates[this.gameObject] = FOGControl.ButtonEvent.ButtonUp;
 		}
+		
+		if(Input.GetKeyUp(key))
+			ButtonStates[this.gameObject] = FOGControl.ButtonEvent.ButtonUp;
 
 	}
 

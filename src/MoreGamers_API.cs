@@ -8,6 +8,7 @@ public delegate void DoubleCallback (double response);
 public delegate void IntegerArrayCallback(int[] response);
 public delegate void IntegerCallback(int response);
 public delegate void BoolCallback(bool success);
+public delegate void UserCallback(FOGUser user);
 
 public delegate void JSONCallback (JSONObject data);
 

@@ -110,7 +110,7 @@ namespace StuntPilot
 					global::Global.myInstance.OnAdExit = loadMainMenu;
 					global::Global.ShowInterstitial();
 				}
-				else if (MainMenuScript.menuState != MainMenuScript.enumMenuState.PLAY) {
+				else if (MainMenuScript.menuState != MainMenuScript.enumMenuState.Menu) {
 					//hide current popup and goto main
 					MainMenuScript.menuState = MainMenuScript.enumMenuState.GoBack;
 					global::Global.LoadInterstitial(1);
