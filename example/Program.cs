@@ -22,8 +22,8 @@ public static class Host
 		Screen.SetResolution(800, 480, false);
 		skin = new GUISkin { name = "skin" };
 		skin.label.fontSize = 20;
-		skin.button.fontSize = 24;
-		skin.toggle.fontSize = 16;
+		skin.button.fontSize = 25;
+		skin.toggle.fontSize = 15;
 		skin.customStyles = new[] { new GUIStyle { fontSize = 30 } };
 		EngineLoop.scenes = new[] { "mainmenu", "level", "alllevels", "controls" };
 		EngineLoop.buildScene = Build;

@@ -129,15 +129,15 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
+			Action[] due = replies.ToArray();
+			replies.Clear();
+			foreach (Action reply in due) reply();
 			Wake();
 			foreach (MonoBehaviour b in behaviours.ToArray())
 				if (b && b.awake && !b.started) {
 					b.started = true;
 					b.Send("Start");
 				}
-			Action[] due = replies.ToArray();
-			replies.Clear();
-			foreach (Action reply in due) reply();
 			Each("FixedUpdate");
 			Each("Update");
 			while (events.Count > 0) {
