@@ -96,7 +96,8 @@ public static class Host
 			if (g.GetComponent<TextMesh>()) s += " text " + g.GetComponent<TextMesh>().text;
 			if (g.GetComponent<UILabel>()) s += " label \"" + g.GetComponent<UILabel>().text.Replace("\n", " ") + "\"";
 			if (g.GetComponent<UISprite>()) s += " sprite " + g.GetComponent<UISprite>().spriteName;
-			if (g.GetComponent<UIBasicSprite>()) s += " texture " + (g.GetComponent<UIBasicSprite>().mainTexture ? g.GetComponent<UIBasicSprite>().mainTexture.name : "-") + " alpha " + g.GetComponent<UIBasicSprite>().alpha.ToString("F2");
+			UIBasicSprite widget = g.GetComponent<UIBasicSprite>();
+			if (widget) s += " texture " + (widget.mainTexture ? widget.mainTexture.name : "-") + " alpha " + widget.alpha.ToString("F2");
 			Console.WriteLine(s);
 		}
 	}

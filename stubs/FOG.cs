@@ -11,15 +11,14 @@ namespace FOG
 		public static double customID;
 		public static bool customDebug;
 		public static FOGUser user;
-		static string gameId, gameName;
+		static string gameName;
 		static bool interstitialReady;
 
 		// Fails for an empty game id; on success the user is signed in, with customID in debug.
 		public static void Initialise(string applicationID, string applicationKey, string uniqueGameId, BoolCallback callback)
 		{
-			gameId = uniqueGameId;
 			EngineLoop.Later(delegate {
-				bool success = !string.IsNullOrEmpty(gameId);
+				bool success = !string.IsNullOrEmpty(uniqueGameId);
 				if (success) user = new FOGUser { userId = customDebug ? customID : 0 };
 				callback(success);
 			});

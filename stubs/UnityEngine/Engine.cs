@@ -80,8 +80,8 @@ namespace UnityEngine
 				if (prefs == null) {
 					prefs = new Dictionary<string, int>();
 					if (File.Exists(FilePath))
-						foreach (string line in File.ReadAllLines(FilePath))
-							prefs[line.Split('=')[0]] = int.Parse(line.Split('=')[1]);
+						foreach (string[] pair in File.ReadAllLines(FilePath).Select(line => line.Split('=')))
+							prefs[pair[0]] = int.Parse(pair[1]);
 				}
 				return prefs;
 			}
