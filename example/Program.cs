@@ -167,7 +167,7 @@ public static class Host
 		case "controls":
 			GameObject panel = Make("Panel");
 			GameObject buttonT = Make("TextureButton", panel, 200, 100), buttonS = Make("SpriteButton", panel, 200, -100);
-			GameObject victim = Make("Victim", panel, 320), pad = Make("Pad", panel), thumb = Make("Thumb", pad);
+			GameObject victim = Make("Victim", panel, 320), pad = Make("Pad", panel, -250, -100), thumb = Make("Thumb", pad);
 			Add<UITexture>(buttonT, "width", 80, "height", 80, "mainTexture", Tex("buttonA"));
 			Add<FOGButton>(buttonT, "key", KeyCode.A, "text", Add<UILabel>(Make("TextureButtonLabel", panel, 200, 160)));
 			Add<UISprite>(buttonS, "width", 80, "height", 80, "spriteName", "buttonB");

@@ -258,22 +258,22 @@ public class BrandingBar : MonoBehaviour{
 
 		miniLogo = (Texture)Resources.Load("miniLogo_Sprite");
 		gradiant = new Texture2D(10, 1);
-		// Color takes channel values in 0..1, so values this large are clamped to 1.
-		gradiant.SetPixel(1, 1, new Color(152f,0,0));
-		gradiant.SetPixel(2, 1, new Color(255f,153f,0));
-		gradiant.SetPixel(3, 1, new Color(255f,204f,0));
-		gradiant.SetPixel(4, 1, new Color(153f,204f,0));
-		gradiant.SetPixel(5, 1, new Color(0,153f,255f));
-		gradiant.SetPixel(6, 1, new Color(0,0,204f));
-		gradiant.SetPixel(7, 1, new Color(102f,0,153f));
-		gradiant.SetPixel(8, 1, new Color(152f,0,0));
-		gradiant.SetPixel(9, 1, new Color(152f,0,0));
-		gradiant.SetPixel(10, 1, new Color(152f,0,0));
+		// Color takes channel values in 0..1, so each 0..255 value is divided by 255.
+		gradiant.SetPixel(1, 1, new Color(152f/255,0,0));
+		gradiant.SetPixel(2, 1, new Color(255f/255,153f/255,0));
+		gradiant.SetPixel(3, 1, new Color(255f/255,204f/255,0));
+		gradiant.SetPixel(4, 1, new Color(153f/255,204f/255,0));
+		gradiant.SetPixel(5, 1, new Color(0,153f/255,255f/255));
+		gradiant.SetPixel(6, 1, new Color(0,0,204f/255));
+		gradiant.SetPixel(7, 1, new Color(102f/255,0,153f/255));
+		gradiant.SetPixel(8, 1, new Color(152f/255,0,0));
+		gradiant.SetPixel(9, 1, new Color(152f/255,0,0));
+		gradiant.SetPixel(10, 1, new Color(152f/255,0,0));
 		gradiant.filterMode = FilterMode.Bilinear;
 		gradiant.wrapMode = TextureWrapMode.Clamp;
 		gradiant.Apply();
 		solid = new Texture2D(1, 1);
-		solid.SetPixel(1, 1, new Color(152f,0,0));
+		solid.SetPixel(1, 1, new Color(152f/255,0,0));
 		solid.wrapMode = TextureWrapMode.Clamp;
 		solid.Apply();
 	}

@@ -37,7 +37,7 @@ public class FOGControl : MonoBehaviour {
 		me = gameObject.GetComponent<UIBasicSprite>();
 		// Bounds are relative to the parent, and the joystick's limits are derived from them.
 		myBounds = me.CalculateBounds(transform.parent);
-		center = me.transform.position;
+		center = me.transform.localPosition;
 		Controls.Add(gameObject,this);
 		if(this is FOGButton)
 			ButtonStates.Add(gameObject,ButtonEvent.Handled);

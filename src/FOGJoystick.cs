@@ -21,7 +21,7 @@ public class FOGJoystick : FOGControl {
 
 	public JoystickAxis axis = JoystickAxis.EightWay; // Which of the three axis to track.
 
-	// All of these are for absolute values.
+	// All of these are positions in the pad's space, as the thumb's localPosition is.
 	protected Bounds bP = new Bounds();
 	protected Vector3 min = Vector3.zero;
 	protected Vector3 max = Vector3.zero;
@@ -50,14 +50,14 @@ public class FOGJoystick : FOGControl {
 				// The travel range is the pad's half-width minus half the thumb's half-width,
 				// centred on the thumb's start. For example, pad extents 100 and thumb extents 40
 				// allow 80 each way.
-				min = new Vector3(transform.position.x-(bP.extents.x - myBounds.extents.x/2),transform.position.y,0);
-				max = new Vector3(bP.extents.x-myBounds.extents.x/2 + transform.position.x,transform.position.y,0);
+				min = new Vector3(transform.localPosition.x-(bP.extents.x - myBounds.extents.x/2),transform.localPosition.y,0);
+				max = new Vector3(bP.extents.x-myBounds.extents.x/2 + transform.localPosition.x,transform.localPosition.y,0);
 			}else if(axis == JoystickAxis.Vertical){
-				min = new Vector3(transform.position.x,transform.position.y-(bP.extents.y - myBounds.extents.y/2),0);			
-				max = new Vector3(transform.position.x,bP.extents.y-myBounds.extents.y/2 + transform.position.y,0);
+				min = new Vector3(transform.localPosition.x,transform.localPosition.y-(bP.extents.y - myBounds.extents.y/2),0);			
+				max = new Vector3(transform.localPosition.x,bP.extents.y-myBounds.extents.y/2 + transform.localPosition.y,0);
 			}else{
-				min = new Vector3(transform.position.x-(bP.extents.x - myBounds.extents.x/2),transform.position.y-(bP.extents.y - myBounds.extents.y/2),0);			
-				max = new Vector3(bP.extents.x-myBounds.extents.x/2 + transform.position.x,bP.extents.y-myBounds.extents.y/2 + transform.position.y,0);
+				min = new Vector3(transform.localPosition.x-(bP.extents.x - myBounds.extents.x/2),transform.localPosition.y-(bP.extents.y - myBounds.extents.y/2),0);			
+				max = new Vector3(bP.extents.x-myBounds.extents.x/2 + transform.localPosition.x,bP.extents.y-myBounds.extents.y/2 + transform.localPosition.y,0);
 			}
 		}
 		// Our radius is the maximum distance we can get from center.
@@ -98,12 +98,12 @@ public class FOGJoystick : FOGControl {
 			drag (keyboard);
 			// Set our raw values.
 			if(!isPressed)
-				dXY = axis == JoystickAxis.Horizontal ? new Vector2(joystickX/max.x,0) : new Vector2(0,joystickY/max.y);
+				dXY = axis == JoystickAxis.Horizontal ? new Vector2(joystickX/(max-center).x,0) : new Vector2(0,joystickY/(max-center).y);
 		}else if(axis == JoystickAxis.EightWay && (joystickX != 0 || joystickY !=0)){
 			drag (keyboard);
 			// Set our raw values.
 			if(!isPressed){ 
-				dXY = new Vector2(joystickX/max.x,joystickY/max.y);
+				dXY = new Vector2(joystickX/(max-center).x,joystickY/(max-center).y);
 				if(dXY.magnitude > 1) dXY = dXY.normalized;
 			}
 
@@ -133,9 +133,9 @@ public class FOGJoystick : FOGControl {
 	// Called while OnPress is also called.
 	public void OnDrag(Vector2 delta){
 		absoluteDrag = transform.localPosition + new Vector3(delta.x,delta.y);
-		// Each axis is divided by its positive max; a single-axis stick then zeroes the other
-		// component, because the division there by zero is meaningless.
-		dXY = new Vector2(Mathf.Clamp(absoluteDrag.x,min.x,max.x)/max.x,Mathf.Clamp(absoluteDrag.y,min.y,max.y)/max.y);
+		// Each axis's offset from center is divided by its reach; a single-axis stick then zeroes the
+		// other component, because the division there by zero is meaningless.
+		dXY = new Vector2((Mathf.Clamp(absoluteDrag.x,min.x,max.x)-center.x)/(max-center).x,(Mathf.Clamp(absoluteDrag.y,min.y,max.y)-center.y)/(max-center).y);
 		if(axis == JoystickAxis.Horizontal)
 				dXY.y = 0;
 		else if(axis == JoystickAxis.Vertical)
@@ -155,10 +155,10 @@ public class FOGJoystick : FOGControl {
 		                                                 Mathf.Clamp(transform.localPosition.y + delta.y,min.y,max.y),0);
 		
 		// The length is how far we went from center, and shouldn't exceed our radius. Based upon a simple vector normal calculation.
-		if(gameObject.transform.localPosition.magnitude > radius){
-			Vector3 newVector = gameObject.transform.localPosition;
+		if((gameObject.transform.localPosition-center).magnitude > radius){
+			Vector3 newVector = gameObject.transform.localPosition-center;
 			newVector *= (radius/newVector.magnitude);
-			gameObject.transform.localPosition = newVector;
+			gameObject.transform.localPosition = center+newVector;
 		}
 		// Update the dictionary.
 		JoystickAxes[this.gameObject] = dXY;

@@ -186,6 +186,8 @@ public class Scenes
 		Play("mainmenu", "run 1");
 		Assert.Equal(530, Screen.height);
 		Assert.Equal("5.0 485.0 64.0 45.0", GUI.drawn.First(d => d.Key == "miniLogo_Sprite").Value.ToString());
+		var stripe = (Texture2D)typeof(BrandingBar).GetField("gradiant", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Obj("BrandingBar").GetComponent<BrandingBar>());
+		Assert.Equal(0.6f, stripe.GetPixel(2, 0).g, 3);
 		Assert.Equal(new[] { "Playstore_ico 70.0", "Winstore_ico 125.0" },
 			GUI.drawn.Where(d => d.Key.EndsWith("_ico")).Select(d => d.Key + " " + d.Value.x.ToString("F1")));
 		Do(Click("moreGames"), Click("miniLogo_Sprite"), Click("Winstore_ico"));
@@ -286,6 +288,7 @@ public class Scenes
 		Assert.Equal("No Touch", Obj("JoystickLabel").GetComponent<UILabel>().text);
 		Do("hold RightArrow", "run 5", "release RightArrow");
 		Assert.Equal(5f, thumb.transform.localPosition.x, 3);
+		Assert.Equal(1 / 80f, FOGControl.GetJoystick(thumb).x, 4);
 		thumb.GetComponent<FOGJoystick>().axis = FOGJoystick.JoystickAxis.Horizontal;
 		Do("touch Thumb down", "drag Thumb 0 40");
 		Assert.Equal(0f, FOGControl.GetJoystick(thumb).y);

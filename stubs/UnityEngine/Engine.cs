@@ -152,10 +152,12 @@ namespace UnityEngine
 			if (nextLevel != null) LoadScene(nextLevel, true);
 		}
 
-		// Objects not kept go, the scene is built and woken, then OnLevelWasLoaded is sent.
+		// Objects not kept go, with OnDestroy; the scene is built and woken, then OnLevelWasLoaded is sent.
 		public static void LoadScene(string name, bool notify)
 		{
 			nextLevel = null;
+			foreach (MonoBehaviour b in behaviours.ToArray())
+				if (b && b.awake && !b.gameObject.kept) b.Send("OnDestroy");
 			foreach (GameObject g in GameObject.all)
 				if (!g.kept) g.destroyed = true;
 			GameObject.all.RemoveAll(g => g.destroyed);

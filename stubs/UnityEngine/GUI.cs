@@ -24,11 +24,10 @@ namespace UnityEngine
 			pixels = new Color[width * height];
 		}
 
-		// Pixels outside the texture are ignored.
-		public void SetPixel(int x, int y, Color c)
-		{
-			if (x >= 0 && x < width && y >= 0 && y < height) pixels[y * width + x] = c;
-		}
+		// Pixels outside the texture repeat or clamp by the wrap mode.
+		public void SetPixel(int x, int y, Color c) { pixels[Wrap(y, height) * width + Wrap(x, width)] = c; }
+		public Color GetPixel(int x, int y) { return pixels[Wrap(y, height) * width + Wrap(x, width)]; }
+		int Wrap(int v, int size) { return wrapMode == TextureWrapMode.Clamp ? Math.Min(Math.Max(v, 0), size - 1) : (v % size + size) % size; }
 
 		public void Apply() { }
 	}
