@@ -50,6 +50,13 @@ public class FOGControl : MonoBehaviour {
 	 
 	}
 
+	// Drop this control's entries from the tables when it goes.
+	void OnDestroy(){
+		Controls.Remove(gameObject);
+		ButtonStates.Remove(gameObject);
+		JoystickAxes.Remove(gameObject);
+	}
+
 	// Override for your control's keyboard event handling.
 	protected virtual void Keyboard(){
 		print (gameObject.name + " keyboard");
