@@ -179,9 +179,9 @@ public class BrandingBar : MonoBehaviour{
 		
 		// The draws run in this order: the solid base, then the scrolling gradient, then the
 		// stripe, tiled 100 times across.
-		GUI.DrawTexture(new Rect(0,(float)Screen.height-50,7388,50),solid);
-		GUI.DrawTexture(new Rect((float)_gradiantScroll,(float)Screen.height-50,7388,50),gradiant);
-		GUI.DrawTextureWithTexCoords(new Rect(0,(float)Screen.height-50,7388,50),_stripe,new Rect(0,0,100,1f));
+		GUI.DrawTexture(new Rect(0,Screen.height-50,7388,50),solid);
+		GUI.DrawTexture(new Rect(_gradiantScroll,Screen.height-50,7388,50),gradiant);
+		GUI.DrawTextureWithTexCoords(new Rect(0,Screen.height-50,7388,50),_stripe,new Rect(0,0,100,1f));
 		
 		
 		// The scroll moves one pixel per OnGUI call, and OnGUI can run several times per frame,
@@ -194,9 +194,9 @@ public class BrandingBar : MonoBehaviour{
 		
 		if(Screen.width > maxOverlay){ maxOverlay = Screen.width; }
 
-		Rect firePositions = new Rect((float)Screen.width-155,(float)Screen.height-50,155,50);
-		GUI.DrawTexture(firePositions,_moreGamesButton);
-		if(GUI.Button(firePositions,string.Empty)){
+		Rect moreGamesRect = new Rect(Screen.width-155,Screen.height-50,155,50);
+		GUI.DrawTexture(moreGamesRect,_moreGamesButton);
+		if(GUI.Button(moreGamesRect,string.Empty)){
 			FOG.API.GoToURL(moreGamesURL);
 			Debug.Log("Branding Bar: Opening " + moreGamesURL);
 		}
@@ -216,10 +216,10 @@ public class BrandingBar : MonoBehaviour{
 		}
 		
 		GUI.DrawTextureWithTexCoords(miniLogoRect,miniLogo,new Rect(0.5f*column,0.076923f*row,0.45f,0.076923f),true);
-		Event MiniftEvent = Event.current;
+		Event logoEvent = Event.current;
 		// Clicks on the logo are read from the raw event, since no GUI.Button covers it.
-		if(MiniftEvent.type == EventType.MouseDown && 
-		   miniLogoRect.Contains(MiniftEvent.mousePosition)){
+		if(logoEvent.type == EventType.MouseDown && 
+		   miniLogoRect.Contains(logoEvent.mousePosition)){
 			FOG.API.GoToFog();
 		}
 		
@@ -231,13 +231,13 @@ public class BrandingBar : MonoBehaviour{
 		int step = IconSize + IconSpacing;
 		
 		if(ShowAvatar){
-			GUI.DrawTexture(new Rect((float)offset,(float)Screen.height-50,150,50),avatar);
+			GUI.DrawTexture(new Rect(offset,Screen.height-50,150,50),avatar);
 			offset = 220;
 		}
 		
 		for(int j = 0; j < buttonList.Length; j++){
 			if(buttonList[j].showButton){
-				iconRect = new Rect((float)(offset+step*i),(float)Screen.height-IconSize,(float)IconSize,(float)IconSize);
+				iconRect = new Rect(offset+step*i,Screen.height-IconSize,IconSize,IconSize);
 				GUI.DrawTexture(iconRect,buttonList[j].buttonTex);
 				if(GUI.Button(iconRect,string.Empty)){
 					FOG.API.GoToExternalURL(buttonList[j].buttonURL);
