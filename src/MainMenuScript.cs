@@ -149,10 +149,10 @@ public class MainMenuScript : MonoBehaviour
 	private bool AdShown;
 	void OnGUI(){
 		// All rects are rebuilt each frame so they follow screen size changes.
-		playRect=new Rect(Screen.width*1-10*Global.aspect-Global.InHouseRect.height,Screen.height*1-Global.InHouseRect.height-50,Global.InHouseRect.height,Global.InHouseRect.height);
-		invertRect=new Rect(10*Global.aspect,Screen.height*1-Global.InHouseRect.height*2-50,Global.InHouseRect.height*buttonInvertDown.width/buttonInvertDown.height*2,Global.InHouseRect.height*2);
-		moreAppsRect=new Rect(Global.InHouseBigRectMain.xMax+0.9f*(playRect.xMin-Global.InHouseBigRectMain.xMax)/3 - Global.InHouseRect.height*moreAppsT.width/moreAppsT.height/2 ,Screen.height*1-Global.InHouseRect.height,Global.InHouseRect.height*moreAppsT.width/moreAppsT.height,Global.InHouseRect.height);
-		moreGamesRect=new Rect(Global.InHouseBigRectMain.xMax+2.1f*(playRect.xMin-Global.InHouseBigRectMain.xMax)/3 - Global.InHouseRect.height*moreGamesT.width/moreGamesT.height/2 ,Screen.height*1-Global.InHouseRect.height,Global.InHouseRect.height*moreGamesT.width/moreGamesT.height,Global.InHouseRect.height);
+		playRect=new Rect(Screen.width-10*Global.aspect-Global.InHouseRect.height,Screen.height-Global.InHouseRect.height-50,Global.InHouseRect.height,Global.InHouseRect.height);
+		invertRect=new Rect(10*Global.aspect,Screen.height-Global.InHouseRect.height*2-50,Global.InHouseRect.height*buttonInvertDown.width/buttonInvertDown.height*2,Global.InHouseRect.height*2);
+		moreAppsRect=new Rect(Global.InHouseBigRectMain.xMax+0.9f*(playRect.xMin-Global.InHouseBigRectMain.xMax)/3 - Global.InHouseRect.height*moreAppsT.width/moreAppsT.height/2 ,Screen.height-Global.InHouseRect.height,Global.InHouseRect.height*moreAppsT.width/moreAppsT.height,Global.InHouseRect.height);
+		moreGamesRect=new Rect(Global.InHouseBigRectMain.xMax+2.1f*(playRect.xMin-Global.InHouseBigRectMain.xMax)/3 - Global.InHouseRect.height*moreGamesT.width/moreGamesT.height/2 ,Screen.height-Global.InHouseRect.height,Global.InHouseRect.height*moreGamesT.width/moreGamesT.height,Global.InHouseRect.height);
 		
 		GUI.skin=skin;
 
@@ -178,7 +178,7 @@ public class MainMenuScript : MonoBehaviour
 			if(GUI.Button(invertRect,globalScript.invertAxis?buttonInvertDown:buttonInvertUp)){
 				globalScript.invertAxis=!globalScript.invertAxis;
 				// Saved as 1 or 0 under invertY so the choice survives restarts.
-				PlayerPrefs.SetInt("invertY",globalScript.invertAxis?1:0);
+				PlayerPrefs.SetInt(Global.INVERT_Y_PREF,globalScript.invertAxis?1:0);
 				PlayerPrefs.Save();
 			}
 		}
@@ -186,9 +186,8 @@ public class MainMenuScript : MonoBehaviour
 		{
 			float alpha=fadeTimer/fadeTime;
 			Color oldColor=GUI.color;
-			Color newColor=new Color(1f,1f,1f,1f-alpha);
 			
-			GUI.color=newColor;
+			GUI.color=new Color(1f,1f,1f,1f-alpha);
 			
 			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),Global.loadingScreen);
 			if(Global.propeller!=null && Global.propeller.Length>0){
