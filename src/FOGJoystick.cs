@@ -16,13 +16,13 @@ public class FOGJoystick : FOGControl {
 
 	protected UIBasicSprite pad; // The pad sprite in the scene.
 	protected float radius; // When the thumb is being dragged, it should not go outside this circle.
-	protected TweenPosition tS; // When released, the thumb is tweened back to it's center.
-	protected TweenAlpha tA; // When tapped, the thumb disappears. When released, it appears.
+	protected TweenPosition snapTween; // When released, the thumb is tweened back to it's center.
+	protected TweenAlpha alphaTween; // When tapped, the thumb disappears. When released, it appears.
 
 	public JoystickAxis axis = JoystickAxis.EightWay; // Which of the three axis to track.
 
 	// All of these are positions in the pad's space, as the thumb's localPosition is.
-	protected Bounds bP = new Bounds();
+	protected Bounds padBounds = new Bounds();
 	protected Vector3 min = Vector3.zero;
 	protected Vector3 max = Vector3.zero;
 
@@ -43,38 +43,38 @@ public class FOGJoystick : FOGControl {
 	void Start () {
 		pad = transform.parent.gameObject.GetComponent<UIBasicSprite>();
 		if(pad){
-			bP = pad.CalculateBounds();
+			padBounds = pad.CalculateBounds();
 			// Based upon which axis we are controlling, we need to track our min/max values.
-			// They should be sonsistent for our axis, and zero on the other coords.
+			// They should be consistent for our axis, and zero on the other coords.
 			if(axis == JoystickAxis.Horizontal){
 				// The travel range is the pad's half-width minus half the thumb's half-width,
 				// centred on the thumb's start. For example, pad extents 100 and thumb extents 40
 				// allow 80 each way.
-				min = new Vector3(transform.localPosition.x-(bP.extents.x - myBounds.extents.x/2),transform.localPosition.y,0);
-				max = new Vector3(bP.extents.x-myBounds.extents.x/2 + transform.localPosition.x,transform.localPosition.y,0);
+				min = new Vector3(transform.localPosition.x-(padBounds.extents.x - myBounds.extents.x/2),transform.localPosition.y,0);
+				max = new Vector3(padBounds.extents.x-myBounds.extents.x/2 + transform.localPosition.x,transform.localPosition.y,0);
 			}else if(axis == JoystickAxis.Vertical){
-				min = new Vector3(transform.localPosition.x,transform.localPosition.y-(bP.extents.y - myBounds.extents.y/2),0);			
-				max = new Vector3(transform.localPosition.x,bP.extents.y-myBounds.extents.y/2 + transform.localPosition.y,0);
+				min = new Vector3(transform.localPosition.x,transform.localPosition.y-(padBounds.extents.y - myBounds.extents.y/2),0);			
+				max = new Vector3(transform.localPosition.x,padBounds.extents.y-myBounds.extents.y/2 + transform.localPosition.y,0);
 			}else{
-				min = new Vector3(transform.localPosition.x-(bP.extents.x - myBounds.extents.x/2),transform.localPosition.y-(bP.extents.y - myBounds.extents.y/2),0);			
-				max = new Vector3(bP.extents.x-myBounds.extents.x/2 + transform.localPosition.x,bP.extents.y-myBounds.extents.y/2 + transform.localPosition.y,0);
+				min = new Vector3(transform.localPosition.x-(padBounds.extents.x - myBounds.extents.x/2),transform.localPosition.y-(padBounds.extents.y - myBounds.extents.y/2),0);			
+				max = new Vector3(padBounds.extents.x-myBounds.extents.x/2 + transform.localPosition.x,padBounds.extents.y-myBounds.extents.y/2 + transform.localPosition.y,0);
 			}
 		}
 		// Our radius is the maximum distance we can get from center.
 		radius = Mathf.Max((max-center).x,(max-center).y);
 		// Tween the joystick back to it's normal position when released.
-		tS = gameObject.AddComponent<TweenPosition>();
+		snapTween = gameObject.AddComponent<TweenPosition>();
 		// Tween the alpha of the thumb to show anchoring. When released, tween the joystick back into the circle.
-		tA = pad.gameObject.AddComponent<TweenAlpha>();
-		tA.enabled = false;
-		tA.from = 1f;	// Normal alpha.
-		tA.to = 75f/255f; // About 30% alpha.
+		alphaTween = pad.gameObject.AddComponent<TweenAlpha>();
+		alphaTween.enabled = false;
+		alphaTween.from = 1f;	// Normal alpha.
+		alphaTween.to = 75f/255f; // About 30% alpha.
 
 	}
 
 	/// <summary>
-	/// tS and tA are created in Start, so an OnEnable that runs before Start would hit nulls; the
-	/// exception is swallowed.
+	/// snapTween and alphaTween are created in Start, so an OnEnable that runs before Start would
+	/// hit nulls; the exception is swallowed.
 	/// </summary>
 	void OnEnable(){
 		try{ // Since there is a race as to which object is enabled first.
@@ -107,7 +107,7 @@ public class FOGJoystick : FOGControl {
 				if(dXY.magnitude > 1) dXY = dXY.normalized;
 			}
 
-		}else if(!tS.enabled && !isPressed){
+		}else if(!snapTween.enabled && !isPressed){
 			AnimateBack ();
 		}
 
@@ -120,7 +120,7 @@ public class FOGJoystick : FOGControl {
 	{
 		isPressed = isDown;
 		if(isDown){
-			tA.enabled = true; tA.PlayForward(); 
+			alphaTween.enabled = true; alphaTween.PlayForward(); 
 			print (axis+" pressed");
 			// The touch ID is kept for the debug label only.
 			touchID = UICamera.currentTouchID;
@@ -149,7 +149,7 @@ public class FOGJoystick : FOGControl {
 	private void drag(Vector2 delta){
 		
 		// Stops a running snap-back tween so the thumb is not pulled away from under the finger.
-		tS.enabled = false; // Stop the joystick thumb from snapping back.
+		snapTween.enabled = false; // Stop the joystick thumb from snapping back.
 		// Move the thumb, but keep it from being released.
 		gameObject.transform.localPosition = new Vector3(Mathf.Clamp(transform.localPosition.x + delta.x,min.x,max.x),
 		                                                 Mathf.Clamp(transform.localPosition.y + delta.y,min.y,max.y),0);
@@ -169,17 +169,17 @@ public class FOGJoystick : FOGControl {
 	/// Resets the value before tweening, so polling reads zero the moment the stick is released.
 	/// </summary>
 	private void AnimateBack(){
-		tA.enabled = true;
-		tA.PlayReverse();
+		alphaTween.enabled = true;
+		alphaTween.PlayReverse();
 		dXY = Vector2.zero;
 		JoystickAxes[this.gameObject] = dXY;
 		touchID = int.MinValue;
 		// Snap the joystick back to center.
-		tS.enabled = true; 
-		tS.from = gameObject.transform.localPosition; 
-		tS.to = center; 
-		tS.ResetToBeginning(); 
-		tS.Play();
+		snapTween.enabled = true; 
+		snapTween.from = gameObject.transform.localPosition; 
+		snapTween.to = center; 
+		snapTween.ResetToBeginning(); 
+		snapTween.Play();
 	}
 
 }
