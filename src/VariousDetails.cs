@@ -10,7 +10,7 @@ public class VariousDetails : MonoBehaviour {
 
 	public GameObject victim;
 
-	protected int i; // Counter.
+	protected int swapIndex; // Position in the swap cycles.
 
 	// Use this for initialization
 	void Start () {
@@ -22,20 +22,20 @@ public class VariousDetails : MonoBehaviour {
 		if(Input.GetKeyDown(KeyCode.Escape))
 				Application.Quit();
 
-		// Both buttons share one counter i, so pressing one advances the other's cycle; the bounds
-		// check resets i to 0 before indexing either array.
+		// Both buttons share one counter swapIndex, so pressing one advances the other's cycle; the
+		// bounds check resets swapIndex to 0 before indexing either array.
 		if(FOGControl.Handle(buttonT) == FOGControl.ButtonEvent.ButtonDown){
-			if(i >= tswap.Length)
-					i = 0;
-			FOGControl.Controls[buttonT].swapGraphic(tswap[i]);
-			i++;
+			if(swapIndex >= tswap.Length)
+					swapIndex = 0;
+			FOGControl.Controls[buttonT].swapGraphic(tswap[swapIndex]);
+			swapIndex++;
 		}
 
 		if(FOGControl.Handle(buttonS) == FOGControl.ButtonEvent.ButtonDown){
-			if(i >= sswap.Length)
-					i = 0;
-			FOGControl.Controls[buttonS].swapGraphic(sswap[i],victim);
-			i++;
+			if(swapIndex >= sswap.Length)
+					swapIndex = 0;
+			FOGControl.Controls[buttonS].swapGraphic(sswap[swapIndex],victim);
+			swapIndex++;
 		}
 
 	}
